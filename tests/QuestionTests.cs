@@ -1,0 +1,151 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MMTestCreator.Tests
+{
+    public class QuestionTests : IDisposable
+    {
+        private TestEditor2 ed = new TestEditor2();
+        private TestEditorQuestion2 q;
+        private ListBox list;
+
+        public QuestionTests()
+        {
+            ed.Show();
+            q = Ui.Get<TestEditorQuestion2>(ed, "testEditorQuestion21");
+            list = Ui.Get<ListBox>(ed, "listBox1");
+        }
+
+        public void Dispose()
+        {
+            ed.Dispose();
+        }
+
+        private string Names()
+        {
+            return string.Join(" ", list.Items.Cast<object>());
+        }
+
+        private void Text(string box, string text)
+        {
+            Ui.Get<TextBox>(q, box).Text = text;
+        }
+
+        /// <summary>
+        /// New question from the toolbar, filled in on the text-only tab and saved.
+        /// </summary>
+        private void Add(string question)
+        {
+            Ui.Click(ed, "toolStripButton1");
+            Text("TBQuestion", question);
+            Text("TBTextOnly", "text");
+            Text("TBA", "a"); Text("TBB", "b"); Text("TBC", "c");
+            Ui.Get<RadioButton>(q, "RBB").Checked = true;
+            Ui.Click(q, "BSave");
+        }
+
+        [Fact]
+        public void SavedQuestionAppearsInListSelected()
+        {
+            Add("Q1");
+            Assert.Equal("Q1", Names());
+            Assert.Equal(0, list.SelectedIndex);
+            Assert.Equal("B", ((QuestionListItem)list.Items[0]).MyQuestion.answ);
+        }
+
+        [Fact]
+        public void EmptyFieldsAreListedInOneMessageAndNothingIsAdded()
+        {
+            Ui.Click(ed, "toolStripButton1");
+            Text("PointsTB", "x");
+            string msg = null;
+            Ui.OnMessage(DialogResult.OK, m => msg = m);
+            Ui.Click(q, "BSave");
+            Assert.Equal(new[] { "Please fill in:", "Question", "Answer", "Answer A", "Answer B", "Answer C", "Points (a whole number)" },
+                Array.ConvertAll(msg.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries), s => s.Trim()));
+            Assert.Empty(list.Items);
+        }
+
+        [Fact]
+        public void EditedQuestionKeepsItsPlace()
+        {
+            Add("Q1");
+            Add("Q2");
+            list.SelectedIndex = 0;
+            Assert.Equal("Q1", Ui.Get<TextBox>(q, "TBQuestion").Text);
+            Text("TBQuestion", "Q1 changed");
+            Ui.Click(q, "BSave");
+            Assert.Equal("Q1 changed|Q2", string.Join("|", list.Items.Cast<object>()));
+        }
+
+        [Fact]
+        public void DeleteRemovesSelectedQuestionAndClearsEditor()
+        {
+            Add("Q1");
+            Add("Q2");
+            list.SelectedIndex = 0;
+            Ui.Click(q, "BDel");
+            Assert.Equal("Q2", Names());
+            Assert.Equal("", Ui.Get<TextBox>(q, "TBQuestion").Text);
+        }
+
+        [Fact]
+        public void UpAndDownMoveTheSelectedQuestionAndStopAtTheEnds()
+        {
+            Add("Q1");
+            Add("Q2");
+            Add("Q3");
+            Button up = Ui.Get<Button>(ed, "button1"), down = Ui.Get<Button>(ed, "button2");
+            list.SelectedIndex = 0;
+            Assert.False(up.Enabled);
+            Ui.Click(ed, "button2");
+            Assert.Equal("Q2 Q1 Q3", Names());
+            Assert.Equal(1, list.SelectedIndex);
+            Ui.Click(ed, "button2");
+            Assert.Equal("Q2 Q3 Q1", Names());
+            Assert.Equal(2, list.SelectedIndex);
+            Assert.False(down.Enabled);
+            Ui.Click(ed, "button1");
+            Assert.Equal("Q2 Q1 Q3", Names());
+            Assert.Equal(1, list.SelectedIndex);
+        }
+
+        [Fact]
+        public void DroppedPictureIsKeptWithTheQuestion()
+        {
+            string png = Path.Combine(Path.GetTempPath(), "mmtc-pic.png");
+            using (Bitmap b = new Bitmap(4, 4)) b.Save(png, ImageFormat.Png);
+            Ui.Click(ed, "toolStripButton1");
+            Ui.Get<TabControl>(q, "tabControl1").SelectedIndex = 1;
+            DataObject data = new DataObject(DataFormats.FileDrop, new[] { png });
+            typeof(TestEditorQuestion2).GetMethod("PBPictureOnly_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(q, new object[] { q, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+            Text("TBQuestion", "Q1");
+            Text("TBA", "a"); Text("TBB", "b"); Text("TBC", "c");
+            Ui.Get<RadioButton>(q, "RBA").Checked = true;
+            Ui.Click(q, "BSave");
+            Add("Q2");
+            Assert.Equal(File.ReadAllBytes(png), ((QuestionListItem)list.Items[0]).MyQuestion.obr);
+            list.SelectedIndex = 0;
+            Assert.Equal(1, Ui.Get<TabControl>(q, "tabControl1").SelectedIndex);
+            Assert.NotNull(Ui.Get<Panel>(q, "PBPictureOnly").BackgroundImage);
+        }
+
+        [Fact]
+        public void PointsAreKeptInPointsMode()
+        {
+            Ui.Get<ToolStripComboBox>(ed, "toolStripComboBox1").SelectedIndex = 1;
+            Ui.Click(ed, "toolStripButton1");
+            Assert.True(Ui.Get<TextBox>(q, "PointsTB").Visible);
+            Text("PointsTB", "5");
+            Add("Q1");
+            Assert.Equal(5, ((QuestionListItem)list.Items[0]).MyQuestion.classpoints);
+        }
+    }
+}
