@@ -255,7 +255,6 @@ namespace MMTestCreator{
 		        
 			}
 			//nasklad v pameti start
-			this.MyClassification.Clear();
 			this.MyClassification = tmp;
 		}
 		/// <summary>

@@ -37,17 +37,9 @@ namespace MMTestCreator.Tests
             Ui.Get<TextBox>(q, box).Text = text;
         }
 
-        /// <summary>
-        /// New question from the toolbar, filled in on the text-only tab and saved.
-        /// </summary>
         private void Add(string question)
         {
-            Ui.Click(ed, "toolStripButton1");
-            Text("TBQuestion", question);
-            Text("TBTextOnly", "text");
-            Text("TBA", "a"); Text("TBB", "b"); Text("TBC", "c");
-            Ui.Get<RadioButton>(q, "RBB").Checked = true;
-            Ui.Click(q, "BSave");
+            Ui.AddQuestion(ed, question);
         }
 
         [Fact]

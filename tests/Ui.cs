@@ -27,21 +27,27 @@ namespace MMTestCreator.Tests
         }
 
         /// <summary>
-        /// Runs act on the next open form of type T (the newest), once it is shown.
+        /// New question from the toolbar, filled in on the text-only tab, B right, and saved.
+        /// </summary>
+        public static void AddQuestion(TestEditor2 ed, string question)
+        {
+            Click(ed, "toolStripButton1");
+            TestEditorQuestion2 q = Get<TestEditorQuestion2>(ed, "testEditorQuestion21");
+            Get<TextBox>(q, "TBQuestion").Text = question;
+            Get<TextBox>(q, "TBTextOnly").Text = "text";
+            Get<TextBox>(q, "TBA").Text = "a";
+            Get<TextBox>(q, "TBB").Text = "b";
+            Get<TextBox>(q, "TBC").Text = "c";
+            Get<RadioButton>(q, "RBB").Checked = true;
+            Click(q, "BSave");
+        }
+
+        /// <summary>
+        /// Runs act on the newest shown form of type T, from the next modal loop.
         /// </summary>
         public static void OnForm<T>(Action<T> act) where T : Form
         {
-            Timer t = new Timer();
-            t.Interval = 50;
-            t.Tick += (s, e) =>
-            {
-                T f = Application.OpenForms.OfType<T>().LastOrDefault(x => x.Visible);
-                if (f == null) return;
-                t.Stop();
-                t.Dispose();
-                act(f);
-            };
-            t.Start();
+            When(f => f is T, f => act((T)f));
         }
 
         /// <summary>
@@ -49,11 +55,26 @@ namespace MMTestCreator.Tests
         /// </summary>
         public static void OnMessage(DialogResult res, Action<string> seen = null)
         {
-            OnForm<Form>(f =>
+            When(f => f.GetType().Name == "MessageBoxForm", f =>
             {
                 if (seen != null) seen(Get<string>(f, "msgbox_text"));
                 f.DialogResult = res;
             });
+        }
+
+        private static void When(Func<Form, bool> match, Action<Form> act)
+        {
+            Timer t = new Timer();
+            t.Interval = 50;
+            t.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && match(x));
+                if (f == null) return;
+                t.Stop();
+                t.Dispose();
+                act(f);
+            };
+            t.Start();
         }
     }
 }
