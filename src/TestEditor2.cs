@@ -833,7 +833,7 @@ namespace MMTestCreator
                 te.MyTest = tt;
                 te.MyTestPath = openFileDialog1.FileName;
                 te.MyQuestions = MyQuestions;
-                this.LoadTestV1();
+                te.TestEditor2_Load(te, EventArgs.Empty);
                 te.SaveToXML(te.MyTestPath, false);
                 te.Dispose();
                 te.Close();

@@ -16,7 +16,9 @@ namespace MMTestCreator.Tests
     {
         public static T Get<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
+            Type t = owner.GetType();
+            while (t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public) == null) t = t.BaseType;
+            return (T)t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
         }
 
         public static void Click(object owner, string name)
@@ -59,6 +61,18 @@ namespace MMTestCreator.Tests
             {
                 if (seen != null) seen(Get<string>(f, "msgbox_text"));
                 f.DialogResult = res;
+            });
+        }
+
+        /// <summary>
+        /// Answers the next showing of Mono's file dialog d with path, as typed and confirmed.
+        /// </summary>
+        public static void OnFileDialog(FileDialog d, string path)
+        {
+            When(f => f == Get<Form>(d, "form"), f =>
+            {
+                Get<ComboBox>(d, "fileNameComboBox").Text = path;
+                Get<Button>(d, "openSaveButton").PerformClick();
             });
         }
 
