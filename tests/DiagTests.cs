@@ -39,6 +39,7 @@ namespace MMTestCreator.Tests
             Assert.Equal("ERROR:Licence file is corrupted,abc", Diag.deHash(file));
             File.WriteAllText(file, zeros);
             Assert.Equal("ERROR:Licence file is corrupted,10000 != 0", Diag.deHash(file));
+            File.Delete(file);
             Assert.Equal("ERROR:Licence file is corrupted,abc", Diag.deHashString("abc"));
             Assert.Equal("ERROR:Licence file is corrupted,10000 != 0", Diag.deHashString(zeros));
         }

@@ -50,7 +50,6 @@ namespace MMTestCreator.Tests
         public void SavedTestOpensWhole()
         {
             string path = Path.Combine(dir, "quiz.xml");
-            ed.MyTest.version = 1;
             Ui.Get<TextBox>(ed, "TBTestName").Text = "Quiz";
             Ui.Get<ToolStripComboBox>(ed, "toolStripComboBox1").SelectedIndex = 1;
             Ui.AddQuestion(ed, "Q1");

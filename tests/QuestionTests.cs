@@ -37,15 +37,10 @@ namespace MMTestCreator.Tests
             Ui.Get<TextBox>(q, box).Text = text;
         }
 
-        private void Add(string question)
-        {
-            Ui.AddQuestion(ed, question);
-        }
-
         [Fact]
         public void SavedQuestionAppearsInListSelected()
         {
-            Add("Q1");
+            Ui.AddQuestion(ed, "Q1");
             Assert.Equal("Q1", Names());
             Assert.Equal(0, list.SelectedIndex);
             Assert.Equal("B", ((QuestionListItem)list.Items[0]).MyQuestion.answ);
@@ -67,8 +62,8 @@ namespace MMTestCreator.Tests
         [Fact]
         public void EditedQuestionKeepsItsPlace()
         {
-            Add("Q1");
-            Add("Q2");
+            Ui.AddQuestion(ed, "Q1");
+            Ui.AddQuestion(ed, "Q2");
             list.SelectedIndex = 0;
             Assert.Equal("Q1", Ui.Get<TextBox>(q, "TBQuestion").Text);
             Text("TBQuestion", "Q1 changed");
@@ -79,8 +74,8 @@ namespace MMTestCreator.Tests
         [Fact]
         public void DeleteRemovesSelectedQuestionAndClearsEditor()
         {
-            Add("Q1");
-            Add("Q2");
+            Ui.AddQuestion(ed, "Q1");
+            Ui.AddQuestion(ed, "Q2");
             list.SelectedIndex = 0;
             Ui.Click(q, "BDel");
             Assert.Equal("Q2", Names());
@@ -90,9 +85,9 @@ namespace MMTestCreator.Tests
         [Fact]
         public void UpAndDownMoveTheSelectedQuestionAndStopAtTheEnds()
         {
-            Add("Q1");
-            Add("Q2");
-            Add("Q3");
+            Ui.AddQuestion(ed, "Q1");
+            Ui.AddQuestion(ed, "Q2");
+            Ui.AddQuestion(ed, "Q3");
             Button up = Ui.Get<Button>(ed, "button1"), down = Ui.Get<Button>(ed, "button2");
             list.SelectedIndex = 0;
             Assert.False(up.Enabled);
@@ -122,7 +117,7 @@ namespace MMTestCreator.Tests
             Text("TBA", "a"); Text("TBB", "b"); Text("TBC", "c");
             Ui.Get<RadioButton>(q, "RBA").Checked = true;
             Ui.Click(q, "BSave");
-            Add("Q2");
+            Ui.AddQuestion(ed, "Q2");
             Assert.Equal(File.ReadAllBytes(png), ((QuestionListItem)list.Items[0]).MyQuestion.obr);
             list.SelectedIndex = 0;
             Assert.Equal(1, Ui.Get<TabControl>(q, "tabControl1").SelectedIndex);
@@ -136,7 +131,7 @@ namespace MMTestCreator.Tests
             Ui.Click(ed, "toolStripButton1");
             Assert.True(Ui.Get<TextBox>(q, "PointsTB").Visible);
             Text("PointsTB", "5");
-            Add("Q1");
+            Ui.AddQuestion(ed, "Q1");
             Assert.Equal(5, ((QuestionListItem)list.Items[0]).MyQuestion.classpoints);
         }
     }

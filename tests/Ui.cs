@@ -16,9 +16,9 @@ namespace MMTestCreator.Tests
     {
         public static T Get<T>(object owner, string name)
         {
-            Type t = owner.GetType();
-            while (t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public) == null) t = t.BaseType;
-            return (T)t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
+            FieldInfo f = null;
+            for (Type t = owner.GetType(); f == null; t = t.BaseType) f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+            return (T)f.GetValue(owner);
         }
 
         public static void Click(object owner, string name)
