@@ -839,6 +839,7 @@ namespace MMTestCreator
                 te.Close();
 
                 this.listBox1.Items.Clear();
+                this.MyClassification = new ArrayList();
                 this.MyTest = tt;
                 this.MyTest = tt;
                 this.MyTestPath = openFileDialog1.FileName;
@@ -866,6 +867,7 @@ namespace MMTestCreator
                         this.MyQuestionsH[tq.id] = tq;
                     }
                     this.TBTestName.Text = this.MyTest.txt;
+                    toolStripComboBox1.SelectedIndex = (MyTest.classification == "POINTS") ? 1 : 0;
                 }
                 this.button1.Enabled = false;
                 this.button2.Enabled = false;
@@ -1015,6 +1017,7 @@ namespace MMTestCreator
                 this.MyClassification.Clear();
                 this.MyQuestions.Clear();
                 this.MyTest = new TestTest();
+                this.toolStripComboBox1.SelectedIndex = (this.MyTest.classification == "POINTS") ? 1 : 0;
 
 
                 this.MyTestPath = "";
@@ -1028,6 +1031,7 @@ namespace MMTestCreator
                 this.MyClassification.Clear();
                 this.MyQuestions.Clear();
                 this.MyTest = new TestTest();
+                this.toolStripComboBox1.SelectedIndex = (this.MyTest.classification == "POINTS") ? 1 : 0;
 
 
                 this.MyTestPath = "";

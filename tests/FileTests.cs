@@ -81,11 +81,15 @@ namespace MMTestCreator.Tests
         }
 
         [Fact]
-        public void OlderFormatOpensAndIsWrittenBackInTheCurrentFormat()
+        public void OlderFormatOpensWithoutThePreviousTestsModeOrBandsAndIsWrittenBackInTheCurrentFormat()
         {
             string path = Path.Combine(dir, "old.xml");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "old.xml"), path);
+            Ui.Get<ToolStripComboBox>(ed, "toolStripComboBox1").SelectedIndex = 1;
+            ed.MyClassification.Add(new TestClassif());
             Open(ed, path);
+            Assert.Equal(0, Ui.Get<ToolStripComboBox>(ed, "toolStripComboBox1").SelectedIndex);
+            Assert.Empty(ed.MyClassification);
             Assert.Equal("Old quiz", Ui.Get<TextBox>(ed, "TBTestName").Text);
             Assert.Equal("Capital of France?|2 + 2?", string.Join("|", Ui.Get<ListBox>(ed, "listBox1").Items.Cast<object>()));
             string saved = File.ReadAllText(path);
@@ -94,15 +98,17 @@ namespace MMTestCreator.Tests
         }
 
         [Fact]
-        public void NewTestNoClearsWithoutSaving()
+        public void NewTestNoClearsWithoutSavingAndStartsInSameValueMode()
         {
             Ui.Get<TextBox>(ed, "TBTestName").Text = "Quiz";
             Ui.AddQuestion(ed, "Q1");
             ed.MyClassification.Add(new TestClassif());
+            Ui.Get<ToolStripComboBox>(ed, "toolStripComboBox1").SelectedIndex = 1;
             Ui.OnMessage(DialogResult.No);
             Ui.Click(ed, "toolStripButton5");
             Assert.Empty(Ui.Get<ListBox>(ed, "listBox1").Items);
             Assert.Empty(ed.MyClassification);
+            Assert.Equal(0, Ui.Get<ToolStripComboBox>(ed, "toolStripComboBox1").SelectedIndex);
             Assert.Equal("", Ui.Get<TextBox>(ed, "TBTestName").Text);
             Assert.Equal("", ed.MyTestPath);
         }
