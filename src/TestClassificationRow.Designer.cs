@@ -82,7 +82,7 @@ namespace MMTestCreator{
 			this.TBFrom.Enabled = false;
 		}
 		public void IsLast(){
-			this.TBText.Enabled = false;
+			this.TBTo.Enabled = false;
 		}
 		public String Description{
 			get{ return this.TBText.Text;}

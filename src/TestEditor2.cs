@@ -46,6 +46,7 @@ namespace MMTestCreator
         public ArrayList MyQuestions = null;
         public ArrayList MyClassification = null;
         public String MyTestPath = "";
+        private bool MyTestSaved = false;
         DataSet saveData = new DataSet();
         DataSet readData = new DataSet();
 
@@ -598,6 +599,7 @@ namespace MMTestCreator
                 tqs[i] = item.MyQuestion;
             }
 
+            Random r = new Random();
             foreach (TestQuestion tq in tqs)
             {
                 DataRow tqr = this.saveData.Tables["questions"].NewRow();
@@ -613,8 +615,7 @@ namespace MMTestCreator
                     // underscore, an 8-digit random number and the image's original extension. For
                     // example, quiz.xml with cat.png gives something like quiz_12345678.png. The
                     // stored name therefore changes on every save.
-                    Random r = new Random();
-                    String newname = finfo.Name.Substring(0, finfo.Name.LastIndexOf(".")) + "_" + r.Next(10000000, 99999999).ToString() + tq.obr_name.Substring(tq.obr_name.LastIndexOf("."));
+                    String newname = fNameAux + "_" + r.Next(10000000, 99999999).ToString() + tq.obr_name.Substring(tq.obr_name.LastIndexOf("."));
                     tq.obr_name = newname;
                     tqr["obr_name"] = tq.obr_name;
                     tqr["obr_ext"] = tq.obr_ext;
@@ -647,6 +648,7 @@ namespace MMTestCreator
                 this.saveData.Tables["classification"].Rows.Add(cr);
             }
             saveData.WriteXml(fName, XmlWriteMode.WriteSchema);
+            this.MyTestSaved = true;
         }
 
         /// <summary>
@@ -1010,8 +1012,11 @@ namespace MMTestCreator
 
             if (res == DialogResult.Yes)
             {
-                // Clearing goes ahead even if that save was refused or cancelled.
+                // Clearing goes ahead only if that save wrote the file; a refused or cancelled
+                // save keeps the test.
+                this.MyTestSaved = false;
                 toolStripButton3_Click(null, new EventArgs());
+                if (!this.MyTestSaved) return;
                 this.listBox1.Items.Clear();
                 this.MyQuestionsH.Clear();
                 this.MyClassification.Clear();

@@ -50,10 +50,13 @@ namespace MMTestCreator
                 if (TQ.obr != null)
                 {
                     MyImageBinaryData = TQ.obr;
-                    // The stream is left open and not rewound. Image.FromStream reads from it
-                    // directly, and GDI+ needs the stream alive for as long as the Image is used.
+                    // The stream is rewound and left open. Image.FromStream reads from its current
+                    // position, and GDI+ needs the stream alive for as long as the Image is used.
+                    // The stored picture replaces any chosen earlier, so its name is kept on save.
+                    MyImageLocation = "";
                     MemoryStream tmpStream = new MemoryStream();
                     for (int j = 0; j < MyImageBinaryData.Length; j++) tmpStream.WriteByte(MyImageBinaryData[j]);
+                    tmpStream.Position = 0;
                     MyImage = Image.FromStream(tmpStream);
                     PBPicture.BackgroundImage = MyImage;
                     PBPicture.BackgroundImageLayout = ImageLayout.Zoom;
@@ -75,8 +78,10 @@ namespace MMTestCreator
                 if (TQ.obr != null)
                 {
                     MyImageBinaryData = TQ.obr;
+                    MyImageLocation = "";
                     MemoryStream tmpStream = new MemoryStream();
                     for (int j = 0; j < MyImageBinaryData.Length; j++) tmpStream.WriteByte(MyImageBinaryData[j]);
+                    tmpStream.Position = 0;
                     MyImage = Image.FromStream(tmpStream);
                     PBPictureOnly.BackgroundImage = MyImage;
                     PBPictureOnly.BackgroundImageLayout = ImageLayout.Zoom;
@@ -288,7 +293,10 @@ namespace MMTestCreator
                 if (PBPicture.BackgroundImage != null && MyImage != null)
                 {
                     if(MyImageLocation != "")
+                    {
                         TQ.obr_name = MyImageLocation.Substring( MyImageLocation.LastIndexOf( "\\" ) + 1 );
+                        TQ.obr_ext = new FileInfo(MyImageLocation).Extension;
+                    }
                     TQ.obr = MyImageBinaryData;
 
                 }

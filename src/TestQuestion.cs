@@ -92,6 +92,7 @@ namespace MMTestCreator
 
                 TDBA.DS.Tables["questions"].BeginLoadData();
                 dr.AcceptChanges();
+                TDBA.DS.Tables["questions"].EndLoadData();
                 TDBA.Save2DB();
             }
             else

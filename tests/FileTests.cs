@@ -98,12 +98,15 @@ namespace MMTestCreator.Tests
         }
 
         [Fact]
-        public void NewTestNoClearsWithoutSavingAndStartsInSameValueMode()
+        public void NewTestKeepsATestWhoseSaveIsRefusedAndNoClearsWithoutSavingAndStartsInSameValueMode()
         {
-            Ui.Get<TextBox>(ed, "TBTestName").Text = "Quiz";
             Ui.AddQuestion(ed, "Q1");
             ed.MyClassification.Add(new TestClassif());
             Ui.Get<ToolStripComboBox>(ed, "toolStripComboBox1").SelectedIndex = 1;
+            Ui.OnMessage(DialogResult.Yes, m => Ui.OnMessage(DialogResult.OK));
+            Ui.Click(ed, "toolStripButton5");
+            Assert.Single(Ui.Get<ListBox>(ed, "listBox1").Items);
+            Ui.Get<TextBox>(ed, "TBTestName").Text = "Quiz";
             Ui.OnMessage(DialogResult.No);
             Ui.Click(ed, "toolStripButton5");
             Assert.Empty(Ui.Get<ListBox>(ed, "listBox1").Items);

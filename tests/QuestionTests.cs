@@ -103,25 +103,44 @@ namespace MMTestCreator.Tests
             Assert.Equal(1, list.SelectedIndex);
         }
 
-        [Fact]
-        public void DroppedPictureIsKeptWithTheQuestion()
+        private void Drop(string handler, string file)
         {
-            string png = Path.Combine(Path.GetTempPath(), "mmtc-pic.png");
-            using (Bitmap b = new Bitmap(4, 4)) b.Save(png, ImageFormat.Png);
-            Ui.Click(ed, "toolStripButton1");
-            Ui.Get<TabControl>(q, "tabControl1").SelectedIndex = 1;
-            DataObject data = new DataObject(DataFormats.FileDrop, new[] { png });
-            typeof(TestEditorQuestion2).GetMethod("PBPictureOnly_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+            DataObject data = new DataObject(DataFormats.FileDrop, new[] { file });
+            typeof(TestEditorQuestion2).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(q, new object[] { q, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
-            Text("TBQuestion", "Q1");
+        }
+
+        private void Answers()
+        {
             Text("TBA", "a"); Text("TBB", "b"); Text("TBC", "c");
             Ui.Get<RadioButton>(q, "RBA").Checked = true;
             Ui.Click(q, "BSave");
-            Ui.AddQuestion(ed, "Q2");
-            Assert.Equal(File.ReadAllBytes(png), ((QuestionListItem)list.Items[0]).MyQuestion.obr);
+        }
+
+        [Fact]
+        public void DroppedPicturesAreKeptWithTheirQuestionsUnderTheirOwnNames()
+        {
+            string png = Path.Combine(Path.GetTempPath(), "mmtc-pic.png"), bmp = Path.Combine(Path.GetTempPath(), "mmtc-pic.bmp");
+            using (Bitmap b = new Bitmap(4, 4)) { b.Save(png, ImageFormat.Png); b.Save(bmp, ImageFormat.Bmp); }
+            Ui.Click(ed, "toolStripButton1");
+            Ui.Get<TabControl>(q, "tabControl1").SelectedIndex = 1;
+            Drop("PBPictureOnly_DragDrop", png);
+            Text("TBQuestion", "Q1");
+            Answers();
+            Ui.Click(ed, "toolStripButton1");
+            Ui.Get<TabControl>(q, "tabControl1").SelectedIndex = 2;
+            Drop("PBPicture_DragDrop", bmp);
+            Text("TBQuestion", "Q2");
+            Text("TBText", "text");
+            Answers();
+            Assert.Equal(".bmp", ((QuestionListItem)list.Items[1]).MyQuestion.obr_ext);
             list.SelectedIndex = 0;
             Assert.Equal(1, Ui.Get<TabControl>(q, "tabControl1").SelectedIndex);
             Assert.NotNull(Ui.Get<Panel>(q, "PBPictureOnly").BackgroundImage);
+            Ui.Click(q, "BSave");
+            TestQuestion q1 = ((QuestionListItem)list.Items[0]).MyQuestion;
+            Assert.Equal(File.ReadAllBytes(png), q1.obr);
+            Assert.Equal("mmtc-pic.png .png", q1.obr_name + " " + q1.obr_ext);
         }
 
         [Fact]
