@@ -330,7 +330,7 @@ namespace MMTestCreator
                     {
                         // Any exception while checking a band counts as a classification error,
                         // not a crash.
-                        isError = true; ;
+                        isError = true;
                     }
 
                 }
@@ -369,14 +369,12 @@ namespace MMTestCreator
                             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                             {
                                 MyTestPath = saveFileDialog1.FileName;
-                                string path = this.MyTestPath;
-                                this.SaveToXML(path, false);
+                                this.SaveToXML(this.MyTestPath, false);
                             }
                         }
                         else
                         {
-                            string path = this.MyTestPath;
-                            this.SaveToXML(path, false);
+                            this.SaveToXML(this.MyTestPath, false);
                         }
                     }
 
@@ -390,14 +388,12 @@ namespace MMTestCreator
                         if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                         {
                             MyTestPath = saveFileDialog1.FileName;
-                            string path = this.MyTestPath;
-                            this.SaveToXML(path, false);
+                            this.SaveToXML(this.MyTestPath, false);
                         }
                     }
                     else
                     {
-                        string path = this.MyTestPath;
-                        this.SaveToXML(path, false);
+                        this.SaveToXML(this.MyTestPath, false);
                     }
                 }
             }
@@ -414,10 +410,8 @@ namespace MMTestCreator
             this.saveFileDialog1.FileName = TBTestName.Text;
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                this.MyTestPath = "";
                 this.MyTestPath = saveFileDialog1.FileName;
-                string path = this.MyTestPath;
-                this.SaveToXML(path, true);
+                this.SaveToXML(this.MyTestPath, true);
             }
         }
         /// <summary>
@@ -521,7 +515,7 @@ namespace MMTestCreator
                 QuestionListItem item = (QuestionListItem)this.listBox1.Items[this.listBox1.SelectedIndex];
                 testEditorQuestion21.ClearText();
                 testEditorQuestion21.LoadQuestion(item.MyQuestion);
-                testEditorQuestion21.ChangeWeight((this.toolStripComboBox1.SelectedIndex != 0) ? false : true);
+                testEditorQuestion21.ChangeWeight(this.toolStripComboBox1.SelectedIndex == 0);
                 testEditorQuestion21.Visible = true;
                 button1.Enabled = ((this.listBox1.SelectedIndex != -1) && (this.listBox1.SelectedIndex > 0));
                 button2.Enabled = (this.listBox1.SelectedIndex < (this.listBox1.Items.Count - 1));
@@ -529,7 +523,7 @@ namespace MMTestCreator
             else
             {
                 testEditorQuestion21.ClearText();
-                testEditorQuestion21.ChangeWeight((this.toolStripComboBox1.SelectedIndex != 0) ? false : true);
+                testEditorQuestion21.ChangeWeight(this.toolStripComboBox1.SelectedIndex == 0);
                 testEditorQuestion21.Visible = false;
                 button1.Enabled = false;
                 button2.Enabled = false;
@@ -557,10 +551,8 @@ namespace MMTestCreator
                 this.MyTest.classification = "POINTS";
             }
             saveData.Clear();
-            TestTest tt = new TestTest();
-            tt = this.MyTest;
+            TestTest tt = this.MyTest;
             saveData.ReadXmlSchema(Application.StartupPath + "\\testtemplate.xml");
-            DataRow dr = this.saveData.Tables["treenode"].NewRow();
             FileInfo finfo = new FileInfo(fName);
             String fNameAux = "";
             // A file name without a dot keeps its whole name.
@@ -572,7 +564,6 @@ namespace MMTestCreator
             {
                 fNameAux = finfo.Name;
             }
-            String filespath = finfo.Directory.FullName;
             DataRow drt = this.saveData.Tables["tests"].NewRow();
             drt["parent_node"] = 0;
             drt["txt"] = tt.txt;
@@ -692,7 +683,6 @@ namespace MMTestCreator
         {
             if (readData.Tables["tests"].Rows.Count > 0)
             {
-                FileInfo finfo = new FileInfo(openFileDialog1.FileName);
                 DataRow drt = readData.Tables["tests"].Rows[0];
                 TestTest tt = new TestTest();
                 tt.id = 0;
@@ -746,7 +736,6 @@ namespace MMTestCreator
                 // do not remain.
                 this.listBox1.Items.Clear();
                 this.MyTest = tt;
-                this.MyTest = tt;
                 this.MyTestPath = openFileDialog1.FileName;
 
 
@@ -795,7 +784,6 @@ namespace MMTestCreator
         {
             if (readData.Tables["tests"].Rows.Count > 0)
             {
-                FileInfo finfo = new FileInfo(openFileDialog1.FileName);
                 DataRow drt = readData.Tables["tests"].Rows[0];
                 TestTest tt = new TestTest();
                 tt.id = 0;
@@ -842,7 +830,6 @@ namespace MMTestCreator
 
                 this.listBox1.Items.Clear();
                 this.MyClassification = new ArrayList();
-                this.MyTest = tt;
                 this.MyTest = tt;
                 this.MyTestPath = openFileDialog1.FileName;
 
@@ -944,7 +931,7 @@ namespace MMTestCreator
         /// </summary>
         private void toolStripComboBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            testEditorQuestion21.ChangeWeight((this.toolStripComboBox1.SelectedIndex != 0) ? false : true);
+            testEditorQuestion21.ChangeWeight(this.toolStripComboBox1.SelectedIndex == 0);
             if (this.listBox1.SelectedIndex != -1)
             {
                 QuestionListItem item = (QuestionListItem)this.listBox1.Items[this.listBox1.SelectedIndex];
@@ -987,19 +974,13 @@ namespace MMTestCreator
         private void toolStripButton7_Click(object sender, EventArgs e)
         {
             SwitchLanguage sl = new SwitchLanguage();
-            if (sl.ShowDialog() == DialogResult.OK)
-            {
-
-            }
+            sl.ShowDialog();
         }
 
         private void toolStripButton8_Click(object sender, EventArgs e)
         {
             About a = new About();
-            if (a.ShowDialog() == DialogResult.OK)
-            {
-
-            }
+            a.ShowDialog();
         }
 
         /// <summary>
