@@ -34,14 +34,14 @@ namespace MMTestCreator{
 			doDebug("Error:"+message, level);
 		}
 		public static bool FAILEDOPENLOGFILE = false;
-		private static System.Diagnostics.TextWriterTraceListener tr2 = null;
+		private static System.Diagnostics.TextWriterTraceListener logListener = null;
 		public static string DebugFile = MMTestCreator.Properties.Settings.Default.DebugWriteToFile;
 		private static void initDebug(){
 			try{
-				if(tr2 == null && !FAILEDOPENLOGFILE){
+				if(logListener == null && !FAILEDOPENLOGFILE){
 					if(DebugFile != null && !DebugFile.Equals("")){
-						tr2 = new System.Diagnostics.TextWriterTraceListener(System.IO.File.CreateText(DebugFile));
-						System.Diagnostics.Debug.Listeners.Add(tr2);
+						logListener = new System.Diagnostics.TextWriterTraceListener(System.IO.File.CreateText(DebugFile));
+						System.Diagnostics.Debug.Listeners.Add(logListener);
 					}
 				}
 				System.Diagnostics.Debug.AutoFlush = true;

@@ -70,9 +70,9 @@ namespace MMTestCreator{
 		public TestClassificationRow(){
 			InitializeComponent();
 		}
-		public TestClassificationRow(String descrpition, int pointsfrom, int pointsto, int pointsmax, int id){
+		public TestClassificationRow(String description, int pointsfrom, int pointsto, int pointsmax, int id){
 			InitializeComponent();
-			this.Description = descrpition;
+			this.Description = description;
 			this.PointsFrom = pointsfrom;
 			this.PointsTo = pointsto;
 			this.PointsMax = pointsmax;

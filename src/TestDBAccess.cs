@@ -30,7 +30,7 @@ namespace MMTestCreator
 
                     try
                     {
-                        DirectoryInfo dir = Directory.CreateDirectory(pictPath);
+                        Directory.CreateDirectory(pictPath);
                         Diag.doDebug("Directory:" + pictPath + " successfully created");
                     }
                     catch (Exception E)

@@ -276,14 +276,14 @@ namespace MMTestCreator
                 //compute maximun points of the test
                 for (int i = 0; i < this.listBox1.Items.Count; i++)
                 {
-                    QuestionListItem debit = (QuestionListItem)this.listBox1.Items[i];
+                    QuestionListItem item = (QuestionListItem)this.listBox1.Items[i];
                     if (MyTest.classification == "SAMEVALUE")
                     {
                         maxPoints++;
                     }
                     else
                     {
-                        maxPoints += debit.MyQuestion.classpoints;
+                        maxPoints += item.MyQuestion.classpoints;
                     }
                 }
                 //prepare hash of points and classification
@@ -953,14 +953,14 @@ namespace MMTestCreator
             //compute maximun points of the test
             for (int i = 0; i < this.listBox1.Items.Count; i++)
             {
-                QuestionListItem debit = (QuestionListItem)this.listBox1.Items[i];
+                QuestionListItem item = (QuestionListItem)this.listBox1.Items[i];
                 if (this.toolStripComboBox1.SelectedIndex == 0)
                 {
                     maxPoints++;
                 }
                 else
                 {
-                    maxPoints += debit.MyQuestion.classpoints;
+                    maxPoints += item.MyQuestion.classpoints;
                 }
             }
             tcl.MaxPoits = maxPoints;

@@ -171,7 +171,7 @@ namespace MMTestCreator
             {
                 DialogResult Result = openFileDialog1.ShowDialog((Panel)sender);
                 if (Result == DialogResult.OK || Result == DialogResult.Yes) 
-                    openFileDialog1_FileOk((Panel)sender);
+                    openFileDialog1_FileOk(sender);
             }
         }
 
@@ -216,7 +216,7 @@ namespace MMTestCreator
             // CheckFileExists is a dialog setting, not a result. When it is off, nothing chosen in
             // the dialog is applied.
             if (!openFileDialog1.CheckFileExists) return;
-            if ((Panel)sender == PBPictureOnly)
+            if (sender == PBPictureOnly)
             {
                 lb3.Visible = false;
                 lb4.Visible = false;
@@ -227,9 +227,9 @@ namespace MMTestCreator
                 lb2.Visible = false;
             }
             string FileName = openFileDialog1.FileName;
-            Panel X = (Panel)sender;
-            X.BackgroundImage = Image.FromFile(FileName);
-            X.BackgroundImageLayout = ImageLayout.Zoom;
+            Panel panel = (Panel)sender;
+            panel.BackgroundImage = Image.FromFile(FileName);
+            panel.BackgroundImageLayout = ImageLayout.Zoom;
             MyImage = Image.FromFile(FileName);
             MyImageLocation = FileName;
             MyImageBinaryData = File.ReadAllBytes(FileName);

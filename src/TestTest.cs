@@ -145,16 +145,15 @@ namespace MMTestCreator
         {
             // Ordered by the txt column, not by the question text shown in the tree.
             DataRow[] drs = TDBA.DS.Tables["questions"].Select("test_id = " + id, "txt");
-            TestQuestion[] test = new TestQuestion[drs.Length];
+            TestQuestion[] questions = new TestQuestion[drs.Length];
 
-            for (int i = 0; i < test.Length; i++)
+            for (int i = 0; i < questions.Length; i++)
             {
                 DataRow dr = drs[i];
-                TestQuestion TM = new TestQuestion(int.Parse(dr["id"].ToString()));
-                test[i] = TM;
+                questions[i] = new TestQuestion(int.Parse(dr["id"].ToString()));
             }
 
-            return test;
+            return questions;
         }
     }
 }

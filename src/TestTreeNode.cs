@@ -200,46 +200,43 @@ namespace MMTestCreator
         {
             // Children are returned sorted by txt, and each one is a fully loaded subtree.
             DataRow[] drs = TDBA.DS.Tables["treenode"].Select("parent_node = " + id, "txt");
-            TestTreeNode[] test = new TestTreeNode[drs.Length];
+            TestTreeNode[] nodes = new TestTreeNode[drs.Length];
 
-            for (int i = 0; i < test.Length; i++)
+            for (int i = 0; i < nodes.Length; i++)
             {
                 DataRow dr = drs[i];
-                TestTreeNode TM = new TestTreeNode(int.Parse(dr["id"].ToString()));
-                test[i] = TM;
+                nodes[i] = new TestTreeNode(int.Parse(dr["id"].ToString()));
             }
 
-            return test;
+            return nodes;
         }
 
         public TestTreeNode[] GetSubNodes(bool withQuestions)
         {
             DataRow[] drs = TDBA.DS.Tables["treenode"].Select("parent_node = " + id, "txt");
-            TestTreeNode[] test = new TestTreeNode[drs.Length];
+            TestTreeNode[] nodes = new TestTreeNode[drs.Length];
 
-            for (int i = 0; i < test.Length; i++)
+            for (int i = 0; i < nodes.Length; i++)
             {
                 DataRow dr = drs[i];
-                TestTreeNode TM = new TestTreeNode(int.Parse(dr["id"].ToString()), false);
-                test[i] = TM;
+                nodes[i] = new TestTreeNode(int.Parse(dr["id"].ToString()), false);
             }
 
-            return test;
+            return nodes;
         }
 
         public TestTest[] GetTests()
         {
             DataRow[] drs = TDBA.DS.Tables["tests"].Select("parent_node = " + id, "txt");
-            TestTest[] test = new TestTest[drs.Length];
+            TestTest[] tests = new TestTest[drs.Length];
 
-            for (int i = 0; i < test.Length; i++)
+            for (int i = 0; i < tests.Length; i++)
             {
                 DataRow dr = drs[i];
-                TestTest TM = new TestTest(int.Parse(dr["id"].ToString()));
-                test[i] = TM;
+                tests[i] = new TestTest(int.Parse(dr["id"].ToString()));
             }
 
-            return test;
+            return tests;
         }
 
     }
